@@ -26,6 +26,7 @@ public class Player : MonoBehaviour
     void Update()
     {
         inputX = Input.GetAxisRaw("Horizontal");
+        Flip();
 
         if(Input.GetButtonDown("Jump") && IsGrounded())
         {
