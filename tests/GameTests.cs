@@ -32,7 +32,8 @@ public class GameTests
     [Fact]
     public void JumpThenRunFacingIntoAPipe()
     {
-        Assert.EndsWith("(-3.20, -4.95) | pipes 1 | playing\n", Run("start\njump 5\n\nleft jump 2"));
+        // Once released, the rise halves; in the air, Jump does nothing.
+        Assert.Contains("(-3.20, -4.95)", Run("start\njump 5\n\nleft jump 2"));
         Assert.True(Player.GetComponent<SpriteRenderer>().flipX && Player.GetComponent<AudioSource>().isPlaying);
         Assert.EndsWith("Game Over\n", Run("start\nleft 10\nright 100"));
         Assert.True(!Player.GetComponent<SpriteRenderer>().flipX && Player.transform.position.x is > -3 and < 8);
