@@ -20,7 +20,7 @@ for (var line = ""; line != null; line = System.Console.ReadLine())
     System.Console.WriteLine($"{Object.FindObjectOfType<TMP_Text>().text} | player ({p.x:0.00}, {p.y:0.00}) | pipes {GameObject.FindGameObjectsWithTag("Pipe").Length} | {GameObject.Find("Main Menu")?.name ?? GameObject.Find("Game Over")?.name ?? "playing"}");
 }
 
-// Scene 0 as the editor lays it out; the pipe prefabs stay out of it.
+// Scene 0; the pipe prefabs stay out of it.
 static void Scene0()
 {
     var game = new GameManager();

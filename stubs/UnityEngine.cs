@@ -51,7 +51,7 @@ public class Object
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
         var copy = new GameObject(original.name, original.components.Select(c => (Component)c.MemberwiseClone()).ToArray())
-            { tag = original.tag, layer = original.layer, transform = { position = position } };
+            { tag = original.tag, transform = { position = position } };
         Engine.scene.Add(copy);
         return copy;
     }
@@ -117,7 +117,6 @@ public class Collider2D : Component
     public Vector2 size;
     public bool isTrigger;
 
-    // The squared distance from a point to this box, grown by a size.
     internal float Distance2(Vector2 p, Vector2 grow = default) =>
         Gap(p.x - transform.position.x, size.x + grow.x) + Gap(p.y - transform.position.y, size.y + grow.y);
 
@@ -149,8 +148,7 @@ public static class Engine
             script.Send("Start");
         }
         float dt = Time.deltaTime = 0.02f * Time.timeScale;
-        if (dt > 0) Send("FixedUpdate");
-        if (dt > 0) Step(dt);
+        if (dt > 0) { Send("FixedUpdate"); Step(dt); }
         Send("Update");
         foreach (var script in All<MonoBehaviour>())
             foreach (var routine in script.routines.Where(r => (((WaitForSeconds)r.Current).seconds -= dt) <= 0).ToList())
