@@ -44,9 +44,10 @@ public class GameTests
     {
         Run("start");
         Object.Destroy(Player.gameObject); // out of the pipes' way
-        for (int frame = 0; frame < 2500; frame++) Engine.Frame();
+        for (int frame = 0; frame < 3125; frame++) Engine.Frame();
+        Assert.Equal("SCORE 62", Object.FindObjectOfType<TMPro.TMP_Text>().text);
         var ground = Object.FindObjectOfType<Ground>();
-        Assert.Equal(-11.2, ground.speedInObj, 1); // 45 spawns: after 1.95 s, 1.90 s, ... 0.80 s, then every 0.75 s
+        Assert.Equal(-14.6, ground.speedInObj, 1); // 62 spawns, each 0.05 s sooner, down to 0.75 s apart
         Assert.True(ground.GetComponent<MeshRenderer>().material.mainTextureOffset.x > 0);
         Assert.InRange(GameObject.FindGameObjectsWithTag("Pipe").Length, 1, 9); // none piles up at the belt's end
     }

@@ -51,6 +51,7 @@ public class GameManager : MonoBehaviour
         if(backgroundTrack.Length > 1)
         {
             Destroy(backgroundTrack[1].gameObject);
+            System.Array.Resize(ref backgroundTrack, 1);
         }
         ScoreCounter();  
     }
@@ -81,7 +82,7 @@ public class GameManager : MonoBehaviour
     void ScoreCounter()
     {
         scoreTimer += Time.deltaTime;
-        int seconds = (int)(scoreTimer % 60);
+        int seconds = (int)scoreTimer;
         scoreTXT.text = "SCORE " + seconds.ToString();
     }
 
