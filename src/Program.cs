@@ -41,7 +41,7 @@ static void Scene0()
         new("Score", score), menu, over]);
 }
 
-static GameObject Pipe(float width) => new("Pipe", new Collider2D { size = new(width, 1), isTrigger = true }, new PIpe()) { tag = "Pipe" };
+static GameObject Pipe(float width) => new("Pipe", new Collider2D { size = new(width, 1), isTrigger = true }, new Pipe()) { tag = "Pipe" };
 
 static T Set<T>(T script, params object[] fields)
 {

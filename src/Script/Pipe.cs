@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PIpe : MonoBehaviour
+public class Pipe : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
