@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     [SerializeField] private GameObject GameOverPanel;
     //Valores de la camara
     private Vector3 cameraLeftSide;
-    private Vector3 cameraRigthSide;
+    private Vector3 cameraRightSide;
 
     private void Start()
     {
@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
 
         //Ternemos el valor de la camara
         cameraLeftSide = mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0));
-        cameraRigthSide = mainCamera.ScreenToWorldPoint(new Vector3(mainCamera.pixelWidth, 0, 0));
+        cameraRightSide = mainCamera.ScreenToWorldPoint(new Vector3(mainCamera.pixelWidth, 0, 0));
 
         MainMenuPanel.SetActive(true);
         GameOverPanel.SetActive(false);
@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
 
     private void Update()
     {
-        if (player.transform.position.x < cameraLeftSide.x || player.transform.position.x > cameraRigthSide.x)
+        if (player.transform.position.x < cameraLeftSide.x || player.transform.position.x > cameraRightSide.x)
         {
             GameOver();
         }
